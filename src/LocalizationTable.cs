@@ -1,0 +1,41 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class LocalizationTable : XMLTable<string, LocalData> 
+{
+	public enum type
+	{
+		Label_001,
+		Label_002,
+		Label_003,
+		Label_004,
+		Label_005
+	}
+
+	/// <summary>
+	/// Enum names must match the table ids exactly, since the lookup uses ToString().
+	/// </summary>
+	public static string text(type t)
+	{
+		return text(t.ToString());
+	}
+
+	public static string text(string id)
+	{
+		LocalData data = XMLTable<string, LocalData>.Instance.FindData(id);
+		if (data != null)
+			return data.field;
+
+		Debug.LogError("Not Find LocalizationTable:" + id);
+		// Callers get null when the id is missing, not the id or an empty string.
+		return null;
+	}
+
+}
+
+public class LocalData
+{
+	public string id = "Label_001";
+	public string field = "test";
+	public string des = "des";
+}
