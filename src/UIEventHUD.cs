@@ -126,7 +126,7 @@ public class UIEventHUD : GUIEventManagerSingleTone<UIEventHUD> {
 
         // No squirrel while double experience is still running or outside normal play; the loop
         // still continues without the 30-second wait.
-        if (GlobalUserDefine.s_DoubleExp <= 0 && GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Play) {
+        if (GlobalUserDefine.s_DoubleExp <= 0 && GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Normal) {
             GameObject go = Instantiate(goSquirrelPrefab) as GameObject;
             go.transform.parent = this.transform;
 
@@ -156,7 +156,7 @@ public class UIEventHUD : GUIEventManagerSingleTone<UIEventHUD> {
     }
 
     void UserInputSpin() {
-        if (GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Play &&
+        if (GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Normal &&
             GlobalUserDefine.s_DisableSpinInput == false) {
             if (XMLTable<int, SaveUserInfo>.Instance != null) {
                 SaveUserTable.GetData().Debug_TotalSpinButtonDown++;
@@ -223,7 +223,7 @@ public class UIEventHUD : GUIEventManagerSingleTone<UIEventHUD> {
                 iGoSingleTone<SlotCallback>.Instance.OnSpinInsufficentCredits();
             }
         }else if( gui.name.Equals("Button(TotalBetUp)") == true) {
-            if(GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Play) {
+            if(GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Normal) {
                 iGoSingleTone<SlotCallback>.Instance.GetCredits().incBetPerLine();
 
                 if(GoogleAnalyticsV3.getInstance() != null) {
@@ -235,7 +235,7 @@ public class UIEventHUD : GUIEventManagerSingleTone<UIEventHUD> {
                 }
             }
         }else if( gui.name.Equals("Button(TotalBetDown)") == true ) {
-            if (GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Play) {
+            if (GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Normal) {
                 iGoSingleTone<SlotCallback>.Instance.GetCredits().decBetPerLine();
 
                 if (GoogleAnalyticsV3.getInstance() != null) {
@@ -332,9 +332,9 @@ public class UIEventHUD : GUIEventManagerSingleTone<UIEventHUD> {
             // The bet label is grey by default and turns highlighted only while reels spin or wins
             // play in normal mode.
             SetActiveLabelColor_Totalbet(false);
-            if(GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Play &&  iGoSingleTone<SlotCallback>.Instance != null) {
+            if(GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Normal &&  iGoSingleTone<SlotCallback>.Instance != null) {
                 SlotState state = iGoSingleTone<SlotCallback>.Instance.GetSlotState();
-                if(state == SlotState.playingreels || state == SlotState.playingwins) {
+                if(state == SlotState.spinning || state == SlotState.playingwins) {
                     SetActiveLabelColor_Totalbet(true);
                 }
             }
@@ -371,7 +371,7 @@ public class UIEventHUD : GUIEventManagerSingleTone<UIEventHUD> {
             sprite_progress_exp.fillAmount = fill;
         }
 
-        if (GlobalUserDefine.s_IsAutoSpin == false && GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Play) {
+        if (GlobalUserDefine.s_IsAutoSpin == false && GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.Normal) {
             // The release came before 1 s, so this is a single tap: spin once and go back to idle.
             if (fTimeSpinPress == -1.0f) {
                 UserInputSpin();

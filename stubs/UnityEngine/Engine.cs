@@ -58,6 +58,7 @@ namespace UnityEngine
         internal bool kept;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
+        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name = "New Game Object")
         {

@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Reflection;
+using norrivel;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts a new game: no objects, clock at zero, a fixed seed, an empty temporary save
+/// folder, and the log captured.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly StringWriter log = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    protected GameTest()
+    {
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "slot-test-" + Guid.NewGuid().ToString("N"));
+        Host.Reset();
+        UnityEngine.Random.InitState(7);
+        GlobalUserDefine.Reset();
+        iUIManager.s_gotoScene = iUIManager.SceneList.none;
+        Clear(typeof(XMLTable<int, SaveUserInfo>), "s_instance");
+        Clear(typeof(XMLTable<int, ShopItem>), "s_instance");
+        Clear(typeof(XMLTable<string, LocalData>), "s_instance");
+        Clear(typeof(XMLTable<int, Level_Info>), "s_instance");
+        Clear(typeof(LevelTable), "creditsTween", "countingQueue", "queue");
+        Console.SetOut(log);
+    }
+
+    protected static void Clear(Type type, params string[] fields)
+    {
+        foreach (string field in fields)
+        {
+            FieldInfo f = type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        }
+    }
+
+    protected static SaveUserInfo Save { get { return SaveUserTable.GetData(); } }
+
+    protected static void Wait(float seconds)
+    {
+        for (float t = 0; t < seconds - 1e-4f; t += 0.05f) Host.RunFrame(0.05f);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Host.Reset();
+        if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
+    }
+}
