@@ -42,9 +42,28 @@ public abstract class GameTest : IDisposable
 
     protected static SaveUserInfo Save { get { return SaveUserTable.GetData(); } }
 
-    protected static void Wait(float seconds)
+    protected static void Wait(float seconds) { Program.Wait(seconds); }
+
+    /// <summary>Runs the host's typed commands.</summary>
+    protected static void Play(params string[] commands)
     {
-        for (float t = 0; t < seconds - 1e-4f; t += 0.05f) Host.RunFrame(0.05f);
+        foreach (string command in commands) Program.Run(command);
+    }
+
+    protected static string Text(string label) { return Host.Find(label).GetComponent<UILabel>().text; }
+
+    protected static bool Shown(string name) { return Host.Find(name) != null; }
+
+    /// <summary>Starts the game and plays the selected character's stage.</summary>
+    protected static void EnterStage()
+    {
+        Program.Start();
+        Play("tap Button(Play)", "wait 0.5");
+    }
+
+    protected static string SavedFile()
+    {
+        return File.ReadAllText(Path.Combine(Application.persistentDataPath, "SaveUserInfo.xml"));
     }
 
     public void Dispose()

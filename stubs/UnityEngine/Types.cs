@@ -61,6 +61,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get { return (float)Host.now; } }
+        public static float realtimeSinceStartup { get { return (float)Host.now; } }
         public static float deltaTime { get; internal set; }
     }
 
