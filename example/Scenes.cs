@@ -140,8 +140,9 @@ public static class Scenes
         machine.AddComponent<SlotCompute>();
         machine.AddComponent<SlotLines>();
         Slot slot = machine.AddComponent<Slot>();
-        slot.symbolPrefabs = symbols;
-        slot.scatterSymbol = 3;
+        // Each plain symbol three times to the scatter's once.
+        slot.symbolPrefabs = new[] { symbols[0], symbols[1], symbols[2], symbols[0], symbols[1], symbols[2], symbols[0], symbols[1], symbols[2], symbols[3] };
+        slot.scatterSymbol = 9;
         Node("SlotCallback").AddComponent<SlotCallback>();
 
         UIEventHUD hud = Node("UIEventHUD").AddComponent<UIEventHUD>();

@@ -30,6 +30,7 @@ public class EventUICameraCtrl : iGoSingleTone<EventUICameraCtrl> {
     }
 
     public void OnShakeCameraX(float delay) {
+        StartCoroutine("_OnShakeCameraX", delay);
     }
 
     // 지진처럼 흔들기 구!(플레이)

@@ -112,7 +112,7 @@ namespace DG.Tweening
         // Oscillates around the start with a fading amplitude and ends exactly on it.
         static Vector3 Wave(Vector3 start, Vector3 amount, int vibrato, float t)
         {
-            return start + amount * ((float)Math.Sin(t * Math.PI * Math.Max(1, vibrato)) * (1f - t));
+            return start + amount * ((float)Math.Cos(t * Math.PI * Math.Max(1, vibrato)) * (1f - t));
         }
 
         public static int DOKill(this Transform target, bool complete = false)

@@ -12,6 +12,7 @@ public class Slot : MonoBehaviour
     // What a bet line pays, by the count of equal symbols from the left.
     static readonly int[] pays = { 0, 0, 0, 5, 20, 100 };
 
+    // A symbol listed more than once stops more often.
     public GameObject[] symbolPrefabs;
     public int scatterSymbol;
     // The row of each reel, 0 top to 2 bottom: line 0 the middle row, 1 the bottom, 2 the top.
@@ -31,7 +32,7 @@ public class Slot : MonoBehaviour
     public event Action OnSpinInsufficentCredits;
     public event Action OnBetChanged;
 
-    readonly int[,] grid = new int[Reels, Rows];
+    readonly GameObject[,] grid = new GameObject[Reels, Rows];
     readonly GameObject[,] shown = new GameObject[Reels, Rows];
 
     void Awake()
@@ -67,14 +68,15 @@ public class Slot : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         state = SlotState.snapping;
+        GameObject scatterPrefab = symbolPrefabs[scatterSymbol];
         for (int reel = 0; reel < Reels; ++reel)
         {
             if (reel > 0) yield return new WaitForSeconds(0.2f);
             bool scatter = false;
             for (int row = 0; row < Rows; ++row)
             {
-                grid[reel, row] = UnityEngine.Random.Range(0, symbolPrefabs.Length);
-                scatter |= grid[reel, row] == scatterSymbol;
+                grid[reel, row] = symbolPrefabs[UnityEngine.Random.Range(0, symbolPrefabs.Length)];
+                scatter |= grid[reel, row] == scatterPrefab;
             }
             ShowReel(reel);
             if (OnReelStop != null) OnReelStop(reel);
@@ -86,18 +88,18 @@ public class Slot : MonoBehaviour
         for (int line = 0; line < credits.linesPlayed && line < lines.Count; ++line)
         {
             int[] rows = lines[line];
-            int symbol = grid[0, rows[0]];
+            GameObject symbol = grid[0, rows[0]];
             int count = 1;
             while (count < Reels && grid[count, rows[count]] == symbol) count++;
-            if (symbol == scatterSymbol || count < 3) continue;
+            if (symbol == scatterPrefab || count < 3) continue;
             win.totalWon += betsPerLine[credits.betPerLineIndex] * pays[count];
             GameObject[] symbols = new GameObject[count];
             for (int reel = 0; reel < count; ++reel) symbols[reel] = shown[reel, rows[reel]];
             if (OnLineWin != null) OnLineWin(line, count, symbols);
         }
         int scatters = 0;
-        foreach (int symbol in grid)
-            if (symbol == scatterSymbol) scatters++;
+        foreach (GameObject symbol in grid)
+            if (symbol == scatterPrefab) scatters++;
         win.totalWonAdjusted = win.totalWon;
         credits.lastWin = win.totalWon;
         credits.depositCredits(win.totalWon);
@@ -117,7 +119,7 @@ public class Slot : MonoBehaviour
         for (int row = 0; row < Rows; ++row)
         {
             if (shown[reel, row] != null) Destroy(shown[reel, row]);
-            GameObject symbol = Instantiate(symbolPrefabs[grid[reel, row]]);
+            GameObject symbol = Instantiate(grid[reel, row]);
             symbol.transform.parent = transform;
             symbol.transform.position = new Vector3((reel - 2) * 1.2f, (1 - row) * 1.2f, 0f);
             shown[reel, row] = symbol;
