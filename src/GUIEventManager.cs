@@ -17,14 +17,7 @@ public class GUIEventManager : MonoBehaviour {
 
 public class GUIEventManagerSingleTone<T> : GUIEventManager where T : GUIEventManager {
 
-    static T s_instance;
-
     public static T Instance {
-        get {
-            if (s_instance == null) {
-                s_instance = FindObjectOfType(typeof(T)) as T;
-            }
-            return s_instance;
-        }
+        get { return iGoSingleTone<T>.Instance; }
     }
 }
