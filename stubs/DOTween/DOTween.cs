@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Linear, InSine, OutBack, OutElastic }
+    public enum Ease { InSine, OutBack, OutElastic }
 
     public enum RotateMode { Fast, LocalAxisAdd }
 
