@@ -7,6 +7,7 @@ public class iCameraFade : MonoBehaviour {
 
     public Color color;
     float alphaFrom;
+    float alphaTo;
     float duration;
     float elapsed;
 
@@ -17,6 +18,7 @@ public class iCameraFade : MonoBehaviour {
         }
 
         fade.alphaFrom = isFadeIn ? 1f : 0f;
+        fade.alphaTo = 1f - fade.alphaFrom;
         fade.duration = seconds;
         fade.elapsed = 0f;
         fade.color = color;
@@ -26,6 +28,6 @@ public class iCameraFade : MonoBehaviour {
     void Update() {
         elapsed += Time.deltaTime;
         float t = Mathf.Clamp(elapsed / duration, 0f, 1f);
-        color.a = alphaFrom + (1f - 2f * alphaFrom) * t;
+        color.a = alphaFrom + (alphaTo - alphaFrom) * t;
     }
 }
