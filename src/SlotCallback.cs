@@ -154,12 +154,19 @@ public class SlotCallback : iGoSingleTone<SlotCallback> {
             case GlobalUserDefine.GameMode.Normal:
                 charCtrl.SetBlackPanelWin(false);
                 charCtrl.Stop();
-                if (GlobalUserDefine.LevelUpMode) {
-                    StartCoroutine(LevelUp());
-                } else if (GlobalUserDefine.s_IsAutoSpin) {
-                    StartCoroutine(SpinAfter(0.5f));
-                }
+                GoOn();
                 break;
+        }
+    }
+
+    /// <summary>
+    /// What follows a spin in normal mode: a pending level-up, else the next auto-spin.
+    /// </summary>
+    void GoOn() {
+        if (GlobalUserDefine.LevelUpMode) {
+            StartCoroutine(LevelUp());
+        } else if (GlobalUserDefine.s_IsAutoSpin) {
+            StartCoroutine(SpinAfter(0.5f));
         }
     }
 
@@ -179,6 +186,7 @@ public class SlotCallback : iGoSingleTone<SlotCallback> {
         GlobalUserDefine.s_GameMode = GlobalUserDefine.GameMode.Normal;
         GlobalUserDefine.FreeSpinCount = -1;
         GlobalUserDefine.FreeSpinWon = 0;
+        GoOn();
     }
 
     /// <summary>
@@ -197,5 +205,6 @@ public class SlotCallback : iGoSingleTone<SlotCallback> {
         yield return new WaitForSeconds(2f);
         charCtrl.Play(EventCharCtrl.EventType.LevelUp_Stop);
         GlobalUserDefine.s_DisableSpinInput = false;
+        GoOn();
     }
 }

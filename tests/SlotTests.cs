@@ -38,17 +38,23 @@ public class SlotTests : GameTest
         Assert.Contains("dog(Clone) plays Attack02", played);
     }
 
-    [Fact]
-    public void HoldingSpinTurnsOnAutoSpin()
+    [Theory]
+    [InlineData(Nothing, false)]
+    [InlineData(Nothing, true)]
+    [InlineData(Scatters, false)]
+    public void HoldingSpinTurnsOnAutoSpin(int seed, bool levelUp)
     {
-        EnterStage(Nothing);
+        Save.Level = 2;
+        Save.CurExp = levelUp ? norrivel.LevelTable.GetNextExp() - 1 : 0;
+        EnterStage(seed);
 
         Play("press SpinBox(Button)", "wait 1.1", "release SpinBox(Button)");
         Assert.True(GlobalUserDefine.s_IsAutoSpin);
         Assert.Equal("AUTO", Text("label_spin"));
-        Play("wait 20");
+        Play("wait 60");
 
         Assert.True(Save.Debug_TotalTryNormalSpin >= 3);
+        Assert.Equal(levelUp ? 3 : 2, Save.Level);
     }
 
     [Fact]
@@ -104,17 +110,18 @@ public class SlotTests : GameTest
     }
 
     [Theory]
-    [InlineData(3, "A new machine is open!")]
-    [InlineData(59, null)]
-    public void ExpReachingTheNextLevelLevelsUp(int level, string message)
+    [InlineData(3, Nothing, "A new machine is open!")]
+    [InlineData(59, Nothing, null)]
+    [InlineData(5, Scatters, "Do you like the game? Please rate it!")]
+    public void ExpReachingTheNextLevelLevelsUp(int level, int seed, string message)
     {
         Save.Level = level;
         Save.CurExp = norrivel.LevelTable.GetNextExp() - 1;
-        EnterStage(Nothing);
+        EnterStage(seed);
 
-        Play("tap SpinBox(Button)", "wait 4", "tap SpinBox(Button)");
-        Assert.True(GlobalUserDefine.s_DisableSpinInput);
-        Play("wait 4.5");
+        Play("tap SpinBox(Button)");
+        for (int n = 0; n < 2000 && !GlobalUserDefine.s_DisableSpinInput; ++n) Play("wait 0.05");
+        Play("tap SpinBox(Button)", "wait 5");
 
         string played = log.ToString();
         Assert.True(played.IndexOf("LevelUp_Start") < played.IndexOf("LevelUp_End"));
