@@ -44,6 +44,12 @@ public abstract class GameTest : IDisposable
 
     protected static void Wait(float seconds) { Program.Wait(seconds); }
 
+    /// <summary>Runs frames until done holds, for at most the given seconds.</summary>
+    protected static void WaitUntil(Func<bool> done, float seconds)
+    {
+        for (float t = 0; t < seconds && !done(); t += Program.Frame) Host.RunFrame(Program.Frame);
+    }
+
     /// <summary>Runs the host's typed commands.</summary>
     protected static void Play(params string[] commands)
     {

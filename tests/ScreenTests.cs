@@ -108,7 +108,7 @@ public class ScreenTests : GameTest
     {
         EnterStage();
 
-        for (int n = 0; n < 180 && !Shown("squirrelPrefab(Clone)"); ++n) Play("wait 1");
+        WaitUntil(() => Shown("squirrelPrefab(Clone)"), 180);
         GameObject squirrel = Host.Find("squirrelPrefab(Clone)");
         Assert.Same(iGoSingleTone<UIEventHUD>.Instance.transform, squirrel.transform.parent);
 

@@ -81,7 +81,7 @@ public class SlotTests : GameTest
         Assert.Equal("9", Text("label_spin"));
         Assert.Equal("FREE SPINS", Text("label_spin_help"));
 
-        for (int n = 0; n < 2000 && GlobalUserDefine.s_GameMode != GlobalUserDefine.GameMode.FreeSpin_End; ++n) Play("wait 0.05");
+        WaitUntil(() => GlobalUserDefine.s_GameMode == GlobalUserDefine.GameMode.FreeSpin_End, 100);
         int won = GlobalUserDefine.FreeSpinWon;
         Assert.Equal(4994 + won, Credits);
         Assert.Equal(11, Save.Debug_TotalTryNormalSpin + Save.Debug_TotalTryFreeSpin);
@@ -120,7 +120,7 @@ public class SlotTests : GameTest
         EnterStage(seed);
 
         Play("tap SpinBox(Button)");
-        for (int n = 0; n < 2000 && !GlobalUserDefine.s_DisableSpinInput; ++n) Play("wait 0.05");
+        WaitUntil(() => GlobalUserDefine.s_DisableSpinInput, 100);
         Play("tap SpinBox(Button)", "wait 5");
 
         string played = log.ToString();
