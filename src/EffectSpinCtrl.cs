@@ -8,7 +8,6 @@ public class EffectSpinCtrl : MonoBehaviour {
 	/// </summary>
 	void OnDestroy(){
 		if( iGoSingleTone<UIEventHUD>.Instance != null ) iGoSingleTone<UIEventHUD>.Instance.EventSakeLevel();
-		if( iGoSingleTone<UIEventHUD>.Instance != null ) iGoSingleTone<UIEventHUD>.Instance.EventSakeLevel();
 		if( iGoSingleTone<AudioToolkitEx>.Instance != null ) iGoSingleTone<AudioToolkitEx>.Instance.Play("GetExp");
 	}	
 }

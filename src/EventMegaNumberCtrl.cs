@@ -21,6 +21,10 @@ public class EventMegaNumberCtrl : iGoSingleTone<EventMegaNumberCtrl> {
         // name in StartMegaNumber.
         StopCoroutine("_StartMegaNumber");
 
+        if (iGoSingleTone<AudioToolkitEx>.Instance != null) {
+            iGoSingleTone<AudioToolkitEx>.Instance.Stop("EventMegaCoin1");
+        }
+
         if (_Root != null) {
             _Root.SetActive(false);
         }
@@ -40,6 +44,7 @@ public class EventMegaNumberCtrl : iGoSingleTone<EventMegaNumberCtrl> {
        _Root.SetActive(true);
 
         // 스케일 초기화
+        labelNumber.transform.DOKill(false);
         labelNumber.transform.localScale = Vector3.one;
 
         // 돌아가는 소리

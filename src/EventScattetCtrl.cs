@@ -13,10 +13,10 @@ public class EventScattetCtrl : iGoSingleTone<EventScattetCtrl> {
 
             // 한개만 이펙트를 출력하도록 이펙트를 다 끈다
             for (int i = 0; i < fxFreeSpinSlider.Length; ++i)
-                fxFreeSpinSlider[i].SetActive(false);
+                if (fxFreeSpinSlider[i] != null) fxFreeSpinSlider[i].SetActive(false);
 
             // Only this reel is lit because all the others were just switched off.
-            fxFreeSpinSlider[hit.reel].SetActive(true);
+            if (fxFreeSpinSlider[hit.reel] != null) fxFreeSpinSlider[hit.reel].SetActive(true);
 
             if (iGoSingleTone<EventCharCtrl>.Instance != null) {
                 iGoSingleTone<EventCharCtrl>.Instance.Play(EventCharCtrl.EventType.Scatter, true);

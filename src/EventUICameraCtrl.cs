@@ -13,6 +13,8 @@ public class EventUICameraCtrl : iGoSingleTone<EventUICameraCtrl> {
 
 
     public void Stop() {
+        StopCoroutine("_OnShakeCameraX");
+        StopCoroutine("_OnShakeCameraY");
         ResetTranform();
         // Snapping back first, then killing tweens without completing, leaves the camera at rest.
         transform.DOKill(false);

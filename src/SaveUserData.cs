@@ -60,8 +60,8 @@ public class SaveUserTable : XMLTable<int, SaveUserInfo>
 		SaveUserInfo info = SaveUserTable.GetData();
 		info.TotalCredits = credits.totalCredits();
 		info.BetPerLineIndex = credits.betPerLineIndex;
-		// An index above the count is only logged, not corrected; negative indexes are set to 0.
-		if (info.BetPerLineIndex > slot.betsPerLine.Count)
+		// An index at or above the count is only logged, not corrected; negative indexes are set to 0.
+		if (info.BetPerLineIndex >= slot.betsPerLine.Count)
 		{
 			Debug.LogError("Your machine default bet per line index is greater than the actual bets per line");
 		}

@@ -18,13 +18,18 @@ public class RulesTests : GameTest
     }
 
     [Fact]
-    public void NextExpIsTheNextLevelsRowAndMinusTwoAtMaxLevel()
+    public void NextExpIsTheNextLevelsRowMinusTwoAtMaxLevelAndMinusOneWithoutARecord()
     {
         Save.Level = 3;
         Assert.Equal(400, LevelTable.GetNextExp());
 
         Save.Level = LevelTable.MaxLevel;
         Assert.Equal(-2, LevelTable.GetNextExp());
+
+        Save.index = 1;
+        Assert.Equal(-1, LevelTable.GetNextExp());
+        LevelTable.SetAccumExp();
+        Assert.False(GlobalUserDefine.LevelUpMode);
     }
 
     [Fact]

@@ -74,6 +74,7 @@ public class SlotTests : GameTest
     public void ThreeScattersGiveTenFreeSpinsWithoutBet()
     {
         EnterStage(Scatters);
+        EventScattetCtrl.Instance.fxFreeSpinSlider[0] = null;
 
         Play("tap SpinBox(Button)", "wait 3");
         Assert.Equal(GlobalUserDefine.GameMode.FreeSpin, GlobalUserDefine.s_GameMode);
@@ -92,6 +93,12 @@ public class SlotTests : GameTest
         Assert.Equal(-1, GlobalUserDefine.FreeSpinCount);
         Assert.True(Shown("SkinNormal"));
         Assert.False(Shown("goSkin"));
+
+        EventUICameraCtrl.Instance.OnShakeCameraY(0.5f);
+        EventUICameraCtrl.Instance.Stop();
+        int snaps = log.ToString().Split("play SnapSpin").Length;
+        Play("wait 1");
+        Assert.Equal(snaps, log.ToString().Split("play SnapSpin").Length);
     }
 
     [Fact]
@@ -107,6 +114,15 @@ public class SlotTests : GameTest
         Play("wait 2.5");
         Assert.Equal("200", Text("label_megaNumber"));
         Assert.False(Shown("Text(MegaWin)"));
+
+        EventMegaNumberCtrl.Instance.StartMegaNumber(300);
+        Play("wait 3");
+        EventMegaNumberCtrl.Instance.StartMegaNumber(400);
+        Play("wait 0.5");
+        Assert.Equal(Vector3.one, Host.Find("label_megaNumber").transform.localScale);
+        Play("tap goBack(Button)");
+        string played = log.ToString();
+        Assert.True(played.LastIndexOf("stop EventMegaCoin1") > played.LastIndexOf("play EventMegaCoin1"));
     }
 
     [Theory]

@@ -11,7 +11,7 @@ namespace norrivel
 		public static bool IsMaxLevel()
 		{
 			SaveUserInfo info = SaveUserTable.GetData();
-			if (info.Level >= MaxLevel) return true;
+			if (info != null && info.Level >= MaxLevel) return true;
 
 			return false;
 		}
@@ -56,6 +56,7 @@ namespace norrivel
 				creditsTween.Complete();
 
 			SaveUserInfo info = SaveUserTable.GetData();
+			if (info == null) return;
 			// Exp earned is the total bet scaled by AccelExp and truncated toward zero.
 			int earn = (int) ((float) info.TotalBet * GlobalUserDefine.AccelExp);
 			float saveDelay = 1f;
