@@ -58,7 +58,7 @@ public class EventMegaNumberCtrl : iGoSingleTone<EventMegaNumberCtrl> {
         while (nCount > 0) {
             
             // 돌아가는 숫자
-            labelNumber.text = UnityEngine.Random.Range(1000, (9999)).ToString();
+            labelNumber.text = UnityEngine.Random.Range(1000, 9999).ToString();
 
             nCount -= 1;
             yield return new WaitForSeconds(0.02f);

@@ -35,7 +35,7 @@ public class SlotSymbolCtrl : MonoBehaviour
 	{
 		// Captures the scale set in the scene so every reset returns to it, not to Vector3.one.
 		localScale = transform.localScale;
-		animators = ((GameObject)this.gameObject).GetComponentsInChildren<Animator>();
+		animators = gameObject.GetComponentsInChildren<Animator>();
 	}
 	
 	private void ResetTransform()
@@ -52,7 +52,7 @@ public class SlotSymbolCtrl : MonoBehaviour
 		// Re-enabling a pooled symbol restores the default sprite shader, undoing any Bright, Gray
 		// or Shine shader left from the last play.
 		CurHitCount = MaxHitCount;
-		SpriteRenderer[] Srs = ((GameObject)this.gameObject).GetComponentsInChildren<SpriteRenderer>();
+		SpriteRenderer[] Srs = gameObject.GetComponentsInChildren<SpriteRenderer>();
 		foreach (SpriteRenderer sr in Srs)
 		{
 			// Accessing .material creates a per-renderer material instance, so the shader change
@@ -116,7 +116,7 @@ public class SlotSymbolCtrl : MonoBehaviour
 		else if (_event == SymbolEvent.PunchScale)
 		{
 			transform.DOPunchScale(new Vector3(0.4f, 0.4f, 0), 0.5f, 10, 1)
-				.SetEase(Ease.InSine).OnComplete(ResetTransform);;
+				.SetEase(Ease.InSine).OnComplete(ResetTransform);
 		}
 		else if (_event == SymbolEvent.ZoomIn)
 		{

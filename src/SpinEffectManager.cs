@@ -59,7 +59,7 @@ public class SpinEffectManager : iGoSingleTone<SpinEffectManager>
 		{
 			_settings.Target = goTo;
 			_settings.IsHomingMove = true;
-			_settings.EffectDeactivated += new System.EventHandler(effectSettings_EffectDeactivated);
+			_settings.EffectDeactivated += effectSettings_EffectDeactivated;
 			// Only effects with EffectSettings are parented here; all of them are destroyed after
 			// 1.4s.
 			effectRes.transform.parent = transform;

@@ -367,7 +367,7 @@ public class UIEventHUD : GUIEventManagerSingleTone<UIEventHUD> {
         if( sprite_progress_exp != null) {
             // The fill is reversed: for example, 300 of 1000 exp gives 0.7. If the next exp is 0,
             // the float division yields NaN or Infinity instead of throwing.
-            float fill = 1.0f - ((float)norrivel.LevelTable.GetCurExp() / (float)norrivel.LevelTable.GetNextExp());
+            float fill = 1.0f - ((float)norrivel.LevelTable.GetCurExp() / norrivel.LevelTable.GetNextExp());
             sprite_progress_exp.fillAmount = fill;
         }
 

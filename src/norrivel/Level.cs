@@ -58,7 +58,7 @@ namespace norrivel
 			SaveUserInfo info = SaveUserTable.GetData();
 			if (info == null) return;
 			// Exp earned is the total bet scaled by AccelExp and truncated toward zero.
-			int earn = (int) ((float) info.TotalBet * GlobalUserDefine.AccelExp);
+			int earn = (int) (info.TotalBet * GlobalUserDefine.AccelExp);
 			float saveDelay = 1f;
 			if (GlobalUserDefine.s_DoubleExp > 0)
 			{
@@ -71,7 +71,7 @@ namespace norrivel
 			
 			// The clamp always gives 1, so the count-up lasts 1s normally or 2s with double exp,
 			// after a 1.6s delay.
-			float tween = Mathf.Clamp((float)earn*0.5f, 1f, 1f) * saveDelay;
+			float tween = Mathf.Clamp(earn*0.5f, 1f, 1f) * saveDelay;
 			creditsTween = DOTween.To(()=> countingQueue, x => countingQueue = x, earn, tween).OnComplete(completedExpTween).SetDelay(1.6f);
 			// Level-up is flagged now, before the exp is actually added when the tween finishes.
 			if (info.CurExp + earn >= LevelTable.GetNextExp())
