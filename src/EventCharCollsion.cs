@@ -33,8 +33,7 @@ public class EventCharCollsion : MonoBehaviour
 						
 						if( fxHit != null )
 						{
-							Vector3 setPos = new Vector3(hit.point.x,hit.point.y,hit.point.z);
-							GameObject goObj = Instantiate(fxHit,setPos,Quaternion.identity) as GameObject;
+							GameObject goObj = Instantiate(fxHit,hit.point,Quaternion.identity) as GameObject;
 							// The -90 degree X rotation turns the effect to face the camera, and
 							// the spawned effect is removed after 3 seconds.
 							goObj.transform.localEulerAngles = new Vector3(-90,0,0);
@@ -62,8 +61,7 @@ public class EventCharCollsion : MonoBehaviour
 						symbol.Play(SlotSymbolCtrl.SymbolEvent.PunchScale);
 						// The coin effect spawns at the symbol's origin rather than at the hit
 						// point, unlike the mascot effect.
-						Vector3 setPos = new Vector3(hit.collider.transform.position.x,hit.collider.transform.position.y,hit.collider.transform.position.z);
-						GameObject goObj = Instantiate(fxCoin,setPos,Quaternion.identity) as GameObject;
+						GameObject goObj = Instantiate(fxCoin,hit.collider.transform.position,Quaternion.identity) as GameObject;
 						goObj.transform.localEulerAngles = new Vector3(-90,0,0);
 						Destroy(goObj,3.0f);
 					}

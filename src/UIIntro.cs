@@ -30,7 +30,7 @@ public class UIIntro : GUIEventManager {
     /// animators.
     /// </summary>
     void SetCharAnis(int select) {
-        if (CharAnis.Length != 5) {
+        if (CharAnis.Length != (int)EventCharCtrl.CharacterList.MAX) {
             Debug.LogError("Not Define CharAnis");
             return;
         }
@@ -51,7 +51,7 @@ public class UIIntro : GUIEventManager {
             return;
         }
 
-        if (CharButtons.Length != 5 ) {
+        if (CharButtons.Length != (int)EventCharCtrl.CharacterList.MAX) {
             Debug.LogError("Not Define CharButtons");
             return;
         }
@@ -240,9 +240,9 @@ public class UIIntro : GUIEventManager {
             EventChest("restart");
         }else {
             // While the timer runs, diff is positive; for example, 3725 s shows as 01:02:05.
-            System.TimeSpan listOfNow = System.TimeSpan.FromSeconds(diff);
+            System.TimeSpan timeLeft = System.TimeSpan.FromSeconds(diff);
             if (label_collectionTime != null) {
-                label_collectionTime.text = listOfNow.ToString();
+                label_collectionTime.text = timeLeft.ToString();
             }
         }
     }

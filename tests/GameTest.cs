@@ -27,7 +27,7 @@ public abstract class GameTest : IDisposable
         Clear(typeof(XMLTable<int, ShopItem>), "s_instance");
         Clear(typeof(XMLTable<string, LocalData>), "s_instance");
         Clear(typeof(XMLTable<int, Level_Info>), "s_instance");
-        Clear(typeof(LevelTable), "creditsTween", "countingQueue", "queue");
+        Clear(typeof(LevelTable), "expTween", "countingQueue", "queue");
         Console.SetOut(log);
     }
 

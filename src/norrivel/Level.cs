@@ -34,7 +34,7 @@ namespace norrivel
 		}
 
 		
-		private static Tweener creditsTween = null;
+		private static Tweener expTween = null;
 		private static int countingQueue = 0;
 		private static int queue = 0;
 		/// <summary>
@@ -52,8 +52,8 @@ namespace norrivel
 			if (LevelTable.IsMaxLevel()) return;
 			
 			// 만약 딜레이 tween중이면 완료시킨다.(혹시 몰라서..)
-			if (creditsTween != null && creditsTween.IsActive())
-				creditsTween.Complete();
+			if (expTween != null && expTween.IsActive())
+				expTween.Complete();
 
 			SaveUserInfo info = SaveUserTable.GetData();
 			if (info == null) return;
@@ -72,7 +72,7 @@ namespace norrivel
 			// The clamp always gives 1, so the count-up lasts 1s normally or 2s with double exp,
 			// after a 1.6s delay.
 			float tween = Mathf.Clamp(earn*0.5f, 1f, 1f) * saveDelay;
-			creditsTween = DOTween.To(()=> countingQueue, x => countingQueue = x, earn, tween).OnComplete(completedExpTween).SetDelay(1.6f);
+			expTween = DOTween.To(()=> countingQueue, x => countingQueue = x, earn, tween).OnComplete(completedExpTween).SetDelay(1.6f);
 			// Level-up is flagged now, before the exp is actually added when the tween finishes.
 			if (info.CurExp + earn >= LevelTable.GetNextExp())
 			{
